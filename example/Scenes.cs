@@ -160,14 +160,8 @@ public static partial class Scenes
         float x = 0;
         foreach (Accessory a in PlayerStats.instance.allItems)
         {
-            GameObject item = Obj(a.accessoryName, null, x++ * 2, 2);
-            item.AddComponent<SpriteRenderer>().sprite = a.GetComponent<SpriteRenderer>().sprite;
-            var accessory = item.AddComponent<Accessory>();
-            accessory.accessoryNumber = a.accessoryNumber;
-            accessory.accessoryName = a.accessoryName;
-            accessory.Accessories = a.Accessories;
-            accessory.accessoryCostInCoins = a.accessoryCostInCoins;
-            accessory.accessoryCostInJewels = a.accessoryCostInJewels;
+            GameObject item = Object.Instantiate(a.gameObject, new Vector3(x++ * 2, 2), Quaternion.identity);
+            item.name = a.accessoryName;
 
             var buy = item.AddComponent<PurchaseItem>();
             buy.notEnoughMoneyPanel = notEnough;

@@ -10,23 +10,21 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public bool simulated { get; set; } = true;
         public float gravityScale { get; set; } = 1;
-        public float mass { get; set; } = 1;
 
-        /// <summary>A force over one fixed step.</summary>
-        public void AddForce(Vector2 force) => velocity += force * (Time.fixedDeltaTime / mass);
+        /// <summary>A force over one fixed step, on a mass of 1.</summary>
+        public void AddForce(Vector2 force) => velocity += force * Time.fixedDeltaTime;
     }
 
-    /// <summary>Every collider is a box, centred on its object's position plus the offset.</summary>
+    /// <summary>Every collider is a box, centred on its object's position.</summary>
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
         public Vector2 size { get; set; } = new Vector2(1, 1);
-        public Vector2 offset { get; set; }
 
-        internal float Left => transform.position.x + offset.x - size.x / 2;
-        internal float Right => transform.position.x + offset.x + size.x / 2;
-        internal float Bottom => transform.position.y + offset.y - size.y / 2;
-        internal float Top => transform.position.y + offset.y + size.y / 2;
+        internal float Left => transform.position.x - size.x / 2;
+        internal float Right => transform.position.x + size.x / 2;
+        internal float Bottom => transform.position.y - size.y / 2;
+        internal float Top => transform.position.y + size.y / 2;
 
         internal bool Overlaps(Collider2D o) => Left < o.Right && o.Left < Right && Bottom < o.Top && o.Bottom < Top;
     }

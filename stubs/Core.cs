@@ -33,7 +33,7 @@ namespace UnityEngine
     /// <summary>Only rotation about z is kept; x, y, z and w are Unity's components for it.</summary>
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float z, w;
         public static Quaternion identity => new Quaternion { w = 1 };
         internal static Quaternion AboutZ(float degrees) => new Quaternion { z = MathF.Sin(degrees * MathF.PI / 360), w = MathF.Cos(degrees * MathF.PI / 360) };
         internal float AngleZ => MathF.Atan2(z, w) * 360 / MathF.PI;

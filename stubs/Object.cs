@@ -120,11 +120,9 @@ namespace UnityEngine
         internal bool awoken;
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() where T : class => gameObject.GetComponentInParent<T>();
-        public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 
         /// <summary>The engine's own work when the component wakes (an AudioSource that plays on awake).</summary>
         internal virtual void OnEngineAwake() { }
