@@ -304,11 +304,12 @@ namespace UnityEngine
         static void Physics()
         {
             var colliders = new List<Collider2D>();
-            foreach (GameObject go in SceneObjects())
+            List<GameObject> objects = SceneObjects();
+            foreach (GameObject go in objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is Collider2D col && col.enabled && (Body(col) == null || Body(col).simulated)) colliders.Add(col);
-            foreach (GameObject go in SceneObjects())
+            foreach (GameObject go in objects)
             {
                 var body = go.GetComponent<Rigidbody2D>();
                 if (body == null || !body.simulated || !go.activeInHierarchy) continue;

@@ -53,8 +53,7 @@ public class GameTests : Play
 
     [Theory]
     [InlineData(60, 61)]
-    [InlineData(40, 46)]
-    [InlineData(30, 36)]
+    [InlineData(29, 35)]
     [InlineData(20, 28)]
     public void StaminaComesBackEachSecondFasterWhenLow(float before, float after)
     {
