@@ -30,7 +30,7 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y);
     }
 
-    /// <summary>Only rotation about z is kept; x, y, z and w are Unity's components for it.</summary>
+    /// <summary>Only rotation about z is kept; z and w are Unity's components for it.</summary>
     public struct Quaternion
     {
         public float z, w;
