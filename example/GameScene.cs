@@ -142,12 +142,13 @@ public static partial class Scenes
         sharks.sharkSpawner = Obj("Shark Spawn Point", sharks.transform, 72, 0.75f).transform;
         Trigger("Shark Stage", 60, 1.5f, 1, 4, "Untagged").AddComponent<StartSharkScript>().sharkSpawner = sharks.gameObject;
 
+        // PlayerCheck sets driving the first object tagged Car, so the parked car comes before the car stage's cars.
+        Trigger("PlayerCheck", 120, 1.5f, 1, 4, "Untagged").AddComponent<PlayerCheck>();
+        Car("Parked Car", 135, false);
         var cars = Add<CarSpawner>("Car Spawner", null, 85, 0.5f);
         cars.carPrefab = Car("Car", 0, true);
         cars.carSpawner = Obj("Car Spawn Point", cars.transform, 110, 0.75f).transform;
         Trigger("Car Stage", 85, 1.5f, 1, 4, "Untagged").AddComponent<StartCarScript>().carSpawner = cars.gameObject;
-        Trigger("PlayerCheck", 120, 1.5f, 1, 4, "Untagged").AddComponent<PlayerCheck>();
-        Car("Parked Car", 135, false);
 
         GameObject rock = Engine.Prefab(Trigger("Rock", 0, 0, 1, 1.5f, "Rock", "Rock"));
         rock.AddComponent<Rock>().anim = rock.AddComponent<Animator>();

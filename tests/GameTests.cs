@@ -205,12 +205,18 @@ public class GameTests : Play
     [Theory]
     [InlineData(58, "Shark(Clone)")]
     [InlineData(83, "Car(Clone)")]
-    [InlineData(118, "Parked Car")]
+    [InlineData(84, "Parked Car")]
     [InlineData(145, "Rock(Clone)")]
     public void EachHazardEndsTheRun(float from, string hazard)
     {
         StartRun();
         Teleport(from);
+        if (hazard == "Parked Car")
+        {
+            Run("wait 0.5");
+            Assert.NotNull(Find("Car(Clone)"));
+            Teleport(118);
+        }
         Said();
         Assert.True(GameOver());
         string said = Said();
