@@ -304,11 +304,18 @@ namespace UnityEngine
         static void Physics()
         {
             var colliders = new List<Collider2D>();
+            var bodies = new Dictionary<Collider2D, Rigidbody2D>();
             List<GameObject> objects = SceneObjects();
             foreach (GameObject go in objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is Collider2D col && col.enabled && (Body(col) == null || Body(col).simulated)) colliders.Add(col);
+                    {
+                        if (!(c is Collider2D col) || !col.enabled) continue;
+                        Rigidbody2D owner = Body(col);
+                        if (owner != null && !owner.simulated) continue;
+                        colliders.Add(col);
+                        bodies[col] = owner;
+                    }
             foreach (GameObject go in objects)
             {
                 var body = go.GetComponent<Rigidbody2D>();
@@ -321,7 +328,7 @@ namespace UnityEngine
                 go.transform.position += new Vector3(v.x * Time.fixedDeltaTime, v.y * Time.fixedDeltaTime);
                 if (box == null || box.isTrigger || !box.enabled || v.y > 0) continue;
                 foreach (Collider2D o in colliders)
-                    if (!o.isTrigger && Body(o) != body && box.Left < o.Right && o.Left < box.Right && bottom >= o.Top - 1e-3f && box.Bottom < o.Top)
+                    if (!o.isTrigger && bodies[o] != body && box.Left < o.Right && o.Left < box.Right && bottom >= o.Top - 1e-3f && box.Bottom < o.Top)
                     {
                         go.transform.position += new Vector3(0, o.Top - box.Bottom);
                         body.velocity = new Vector2(v.x, 0);
@@ -332,7 +339,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if ((a.isTrigger || b.isTrigger) && (Body(a) != null || Body(b) != null) && Body(a) != Body(b) && a.Overlaps(b))
+                    if ((a.isTrigger || b.isTrigger) && (bodies[a] != null || bodies[b] != null) && bodies[a] != bodies[b] && a.Overlaps(b))
                         now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));
                 }
             foreach (var (a, b) in now)
@@ -342,7 +349,7 @@ namespace UnityEngine
                 Tell(b, a, message);
             }
             foreach (var (a, b) in touching)
-                if (!now.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b))
+                if (!now.Contains((a, b)) && bodies.ContainsKey(a) && bodies.ContainsKey(b))
                 {
                     Tell(a, b, "OnTriggerExit2D");
                     Tell(b, a, "OnTriggerExit2D");
