@@ -60,6 +60,10 @@ public class PurchaseItem : MonoBehaviour
 			purchasePanel.SetActive(true);
 			purchasePanelText.text = "Would you like to purchase " + GetComponentInParent<Accessory>().accessoryName + " ?";
 
+			//Clear the listeners an earlier unconfirmed click left on the shared buttons
+			yesBtn.onClick.RemoveAllListeners();
+			noBtn.onClick.RemoveAllListeners();
+
 			//if the user clicks yesBtn then decrement the user coins by the cost of the item.
 			yesBtn.onClick.AddListener(() =>
 			{
@@ -88,6 +92,10 @@ public class PurchaseItem : MonoBehaviour
 			//Activate the purchase panel so you can confirm your purchase
 			purchasePanel.SetActive(true);
 			purchasePanelText.text = "Would you like to purchase " + GetComponentInParent<Accessory>().accessoryName + " ?";
+
+			//Clear the listeners an earlier unconfirmed click left on the shared buttons
+			yesBtn.onClick.RemoveAllListeners();
+			noBtn.onClick.RemoveAllListeners();
 
 			//if the user clicks yesBtn then decrement the user jewels by the cost of the item.
 			yesBtn.onClick.AddListener(() =>

@@ -172,11 +172,16 @@ public class GameTests : Play
     public void CoconutsFallFromTheWaypointsAndFadeOnTheFloor()
     {
         StartRun();
+        var spawner = Get<CoconutSpawner>("Coconut Spawner");
+        float dropX = spawner.transform.position.x;
+        // The spawner moves on to another waypoint after this drop; the coconut stays where it was dropped.
+        spawner.coconutSpawnerWaypoints = spawner.coconutSpawnerWaypoints.Where(w => w.transform.position.x != dropX).ToArray();
         Run("wait 0.9");
         Assert.Null(Find("Coconut(Clone)"));
         Run("wait 0.2");
         GameObject coconut = Find("Coconut(Clone)");
-        Assert.Contains(coconut.transform.position.x, new[] { 45f, 50f, 55f });
+        Assert.Contains(dropX, new[] { 45f, 50f, 55f });
+        Assert.Equal(dropX, coconut.transform.position.x);
         Run("wait 1.3");
         Assert.True(coconut.GetComponent<Animator>().GetBool("Fade"));
         Assert.False(coconut.GetComponent<Rigidbody2D>().simulated);
