@@ -14,7 +14,7 @@ public class CarSpawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int randomCount = Random.Range(1, 2);
+        int randomCount = Random.Range(1, 3);
         maxCounter = randomCount;
     }
 

@@ -288,7 +288,7 @@ public class SlothController : MonoBehaviour
                 anim.speed = Mathf.Lerp(anim.speed, 1f, 1f);
             }
 
-            if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Canceled)
+            if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
             {
                 anim.speed = Mathf.Lerp(anim.speed, 0.5f, 1f);
             }
@@ -624,6 +624,6 @@ public class SlothController : MonoBehaviour
         maxForwardMovementSpeed = initialMaxForwardMoveSpeed;
         speedToLerpTo = maxForwardMovementSpeed;
 
-        Mathf.Lerp(anim.speed, 1f, 0.5f);
+        anim.speed = Mathf.Lerp(anim.speed, 1f, 0.5f);
     }
 }
