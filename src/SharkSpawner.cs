@@ -24,18 +24,18 @@ public class SharkSpawner : MonoBehaviour
         // maxCounter.
         if(!isCoroutineStarted && playerInStage && counter < maxCounter)
         {
-            StartCoroutine(SpawnCar());
+            StartCoroutine(SpawnShark());
         } 
     }
 
     //Waits a few seconds before spawning a shark
-    public IEnumerator SpawnCar()
+    public IEnumerator SpawnShark()
     {
         isCoroutineStarted = true;
         counter+=1;
         // Integer Random.Range excludes its maximum, so the delay is 0, 1 or 2 seconds.
         yield return new WaitForSeconds(Random.Range(0, 3));
-        GameObject go = Instantiate(sharkPrefab, sharkSpawner.position, Quaternion.identity, gameObject.transform);
+        Instantiate(sharkPrefab, sharkSpawner.position, Quaternion.identity, gameObject.transform);
         isCoroutineStarted = false;
     }
 }
