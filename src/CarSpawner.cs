@@ -14,8 +14,7 @@ public class CarSpawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int randomCount = Random.Range(1, 3);
-        maxCounter = randomCount;
+        maxCounter = Random.Range(1, 3);
     }
 
     // Update is called once per frame
@@ -31,7 +30,7 @@ public class CarSpawner : MonoBehaviour
     {
         isCoroutineStarted = true;
         counter++;
-        GameObject go = Instantiate(carPrefab, carSpawner.position, Quaternion.identity, gameObject.transform) as GameObject;
+        GameObject go = Instantiate(carPrefab, carSpawner.position, Quaternion.identity, gameObject.transform);
         go.GetComponent<EnemyScript>().CallCarBehaviour = true;
         yield return new WaitForSeconds(Random.Range(12, 15));
         isCoroutineStarted = false;

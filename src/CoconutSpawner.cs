@@ -28,7 +28,7 @@ public class CoconutSpawner : MonoBehaviour
     public void SpawnAfterTime()
     {
         // Spawns at the current spot, then moves on to the spot for the next spawn.
-        GameObject temp = Instantiate(objectPrefab, gameObject.transform.position, Quaternion.identity);
+        Instantiate(objectPrefab, gameObject.transform.position, Quaternion.identity);
         int val = Random.Range(0, coconutSpawnerWaypoints.Length);
         transform.position = new Vector3(coconutSpawnerWaypoints[val].transform.position.x, coconutSpawnerWaypoints[val].transform.position.y, gameObject.transform.position.z);
     }

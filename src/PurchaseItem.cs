@@ -30,11 +30,9 @@ public class PurchaseItem : MonoBehaviour
 	void Update()
 	{
 
-		bool truthValue = true;
-
 		for(int i = 0; i < PlayerStats.instance.allItems.Length; i++)
 		{
-			if(GetComponentInParent<Accessory>().accessoryName == PlayerStats.instance.allItems[i].accessoryName && PlayerStats.instance.allItems[i].purchased == truthValue)
+			if(GetComponentInParent<Accessory>().accessoryName == PlayerStats.instance.allItems[i].accessoryName && PlayerStats.instance.allItems[i].purchased == true)
 			{
 				jewelButton.SetActive(false);
 				coinButton.SetActive(false);
