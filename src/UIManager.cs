@@ -140,7 +140,7 @@ public class UIManager : MonoBehaviour {
         //if it's android then do "Android Highscores"
        if(Application.platform == RuntimePlatform.Android)
         {
-            Social.ReportScore(record, "LEADERBOARD_ID_PLACEHOLDER", (bool reportScoreSuccess) => {
+            Social.ReportScore(record, GPGSIds.leaderboard_furthest_distance_travelled, (bool reportScoreSuccess) => {
 
                 if (reportScoreSuccess)
                 {
